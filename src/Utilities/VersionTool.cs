@@ -34,10 +34,12 @@ namespace Alvotor.AppCtrl.Passkey.Utilities
         /// <returns>The VersionInfo if successful, else null.</returns>
         public static VersionInfo GetLatestVersion(String url = "http://www.dvdfab.cn/update_check_dvdfab_passkey.ini")
         {
-            var request = new WebClient();
-            var txtStream = request.DownloadString(url);
-            var lsUrls = (from x in txtStream.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries) select x).ToList();
-            return new VersionInfo(lsUrls);
+            using (var request = new WebClient())
+            {
+                var txtStream = request.DownloadString(url);
+                var lsUrls = (from x in txtStream.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries) select x).ToList();
+                return new VersionInfo(lsUrls);
+            }
         }
 
         /// <summary>
