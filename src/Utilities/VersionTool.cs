@@ -34,11 +34,11 @@ namespace Alvotor.AppCtrl.Passkey.Utilities
         /// <returns>The VersionInfo if successful, else null.</returns>
         public static VersionInfo GetLatestVersion(String url = "http://www.dvdfab.cn/update_check_dvdfab_passkey.ini")
         {
-            using (var request = new WebClient())
+            using (var client = new WebClient())
             {
-                var txtStream = request.DownloadString(url);
-                var lsUrls = (from x in txtStream.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries) select x).ToList();
-                return new VersionInfo(lsUrls);
+                var text = client.DownloadString(url);
+                var lines = text.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries).ToList();
+                return new VersionInfo(lines);
             }
         }
 
